@@ -168,8 +168,9 @@ namespace Talvebex.FileUpLoad
                     if (IsAbort) return;
                     if (CurrentFileUpLoadItem != null && e.Error == null && CurrentFileUpLoadItem.ID == e.Result)
                     {
+                        // The last chunk is clamped by Read, so the count stops at FileSize.
                         if (e.Error == null)
-                            CurrentFileUpLoadItem.UpLoadedSize += SingleUpLoadSize;
+                            CurrentFileUpLoadItem.UpLoadedSize = Math.Min(CurrentFileUpLoadItem.UpLoadedSize + SingleUpLoadSize, CurrentFileUpLoadItem.FileSize);
                         OnUpLoading(new UpLoadingEventArgs()
                         {
                             FileName = CurrentFileUpLoadItem.FileInfo.Name, 
