@@ -13,7 +13,7 @@ namespace Talvebex.UI.Controls
             // Both contents are passed on cast to FrameworkElement, so any content that is not one
             // arrives as null.
             if (ContentChanged != null)
-                ContentChanged(this, new ContentControlContentChangedEventArgs(oldContent as FrameworkElement, newContent as FrameworkElement));
+                ContentChanged(this, new ContentControlContentChangedEventArgs(newContent as FrameworkElement, oldContent as FrameworkElement));
         }
         public event EventHandler<ContentControlContentChangedEventArgs> ContentChanged;
     }

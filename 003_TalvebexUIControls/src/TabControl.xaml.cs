@@ -40,7 +40,7 @@ namespace Talvebex.UI.Controls
 
 		/// <summary>
 		/// Creates the header button and links item, button and control both ways; nothing here
-		/// selects the item.
+		/// selects the item, a click on its header button does.
 		/// </summary>
 		public void AddItem(ITabItem item)
 		{
@@ -49,6 +49,7 @@ namespace Talvebex.UI.Controls
 			ITabButton tabButton = CreateTabButtonUI(item);
 			item.OwnerButton = tabButton;
 			item.OwnerTabControl = this;
+			tabButton.Click += (sender, e) => this.SelectedItem = item;
 
 			this.paneHeader.Children.Add(tabButton.ToElement());
 			this.paneBody.Children.Add(item.Container);
@@ -56,6 +57,13 @@ namespace Talvebex.UI.Controls
 
 		public void RemoveItem(ITabItem item)
 		{
+			if (item != null && m_items.Contains(item))
+			{
+				m_items.Remove(item);
+				if (item.OwnerButton != null)
+					this.paneHeader.Children.Remove(item.OwnerButton.ToElement());
+				this.paneBody.Children.Remove(item.Container);
+			}
 		}
 
 		/// <summary>

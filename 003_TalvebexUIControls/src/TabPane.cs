@@ -16,6 +16,8 @@ namespace Talvebex.UI.Controls
 			m_caption = string.Empty;
 			m_IconUrl = string.Empty;
 			m_selected = false;
+			// Only the selected pane shows.
+			this.Visibility = Visibility.Collapsed;
 		}
 
 		#region ITabItem Members
@@ -58,6 +60,7 @@ namespace Talvebex.UI.Controls
 				if (value != m_selected)
 				{
 					m_selected = value;
+					this.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
 
 					if (this.OwnerButton != null)
 						this.OwnerButton.IsPressed = value;
