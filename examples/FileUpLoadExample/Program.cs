@@ -10,7 +10,7 @@ namespace Talvebex.FileUpLoad.Examples
     /// </summary>
     public class FileUpLoadExample
     {
-        static int Main(string[] args)
+        public static int Main(string[] args)
         {
             if (args.Length < 2)
             {

@@ -104,16 +104,11 @@ namespace Talvebex.FileUpLoad.Tests
         }
 
         [Fact]
-        public void EmptyFileEndsAborted()
+        public void ExampleReportsAnEmptyFileAborted()
         {
             File.WriteAllBytes(source.FullName, new byte[0]);
-            ManualResetEvent aborted = new ManualResetEvent(false);
-            FileUpLoad upload = new FileUpLoad(url, source);
-            upload.UpLoadAborted += (sender, e) => aborted.Set();
 
-            upload.UpLoad();
-
-            Assert.True(aborted.WaitOne(30000));
+            Assert.Equal(1, FileUpLoadExample.Main(new[] { url, source.FullName }));
         }
 
         [Fact]
