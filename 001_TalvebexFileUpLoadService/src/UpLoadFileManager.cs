@@ -171,9 +171,13 @@ namespace Talvebex.FileUpLoad.Service
             // compared with fileSize.
             FileUpLoadState state = new FileUpLoadState() { FileName = fileName, ID = guid, FilePath = GetFilePath(fileName), StartDate = DateTime.Now, OverDate = DateTime.Now, CurrentDate = DateTime.Now,FileSize=fileSize, UpLoadedSize =uploadSize};
             // Dictionary.Add throws ArgumentException for a guid that is already registered, so
-            // one guid cannot be begun twice until it completes or is aborted.
-            m_uploadingFiles.Add(state.ID, state);
-            OnUpLoadBegin(new UpLoadBeginEventArgs() { FileName=state.FileName,ID=state.ID,FileSize=state.FileSize,UpLoadedSize=state.UpLoadedSize});
+            // one guid cannot be begun twice until it completes or is aborted. The list is shared
+            // by every call, so each change to it is made under its lock.
+            lock (m_uploadingFiles)
+            {
+                m_uploadingFiles.Add(state.ID, state);
+                OnUpLoadBegin(new UpLoadBeginEventArgs() { FileName=state.FileName,ID=state.ID,FileSize=state.FileSize,UpLoadedSize=state.UpLoadedSize});
+            }
         }
         /// <summary>
         /// 追加数据到文件
@@ -182,53 +186,55 @@ namespace Talvebex.FileUpLoad.Service
         /// <param name="guid"></param>
         public virtual void AppendFileContent(byte[] bytes, string guid)
         {
-            // A guid never begun, or already completed or aborted, is ignored: nothing is written
-            // and no event is raised.
-            if (m_uploadingFiles.ContainsKey(guid))
+            lock (m_uploadingFiles)
             {
-                FileUpLoadState state = m_uploadingFiles[guid];
-                state.CurrentDate = DateTime.Now;
-                // Data goes to the ".up" file; the final name only appears once the size check
-                // renames it.
-                string filePath = state.FilePath + ".up";
-                FileStream fs = null;
-                try
+                // A guid never begun, or already completed or aborted, is ignored: nothing is written
+                // and no event is raised.
+                if (m_uploadingFiles.ContainsKey(guid))
                 {
-                    // Append mode always writes at the end of the file, whatever UpLoadedSize
-                    // says, so chunks must arrive in order and never be repeated.
-                    fs = File.Open(filePath, FileMode.Append, FileAccess.Write, FileShare.Read);
-                    fs.Write(bytes, 0, bytes.Length);
-                    // Counted only after Write returns, so a failed write leaves the size
-                    // unchanged.
-                    state.UpLoadedSize += bytes.Length;
-                }
-                catch (Exception ex)
-                {
-                    // The exception is logged at Debug level and rethrown to the caller.
-                    Talvebex.Services.LogHelper.GetLogger(this.GetType()).Debug(ex.ToString());
-                    throw;
-                }
-                finally
-                {
-                    if (fs != null)
+                    FileUpLoadState state = m_uploadingFiles[guid];
+                    state.CurrentDate = DateTime.Now;
+                    // Data goes to the ".up" file; the final name only appears once the size check
+                    // renames it.
+                    string filePath = state.FilePath + ".up";
+                    FileStream fs = null;
+                    try
                     {
-                        fs.Close();
-                        fs.Dispose();
+                        // Append mode always writes at the end of the file, whatever UpLoadedSize
+                        // says, so chunks must arrive in order and never be repeated.
+                        fs = File.Open(filePath, FileMode.Append, FileAccess.Write, FileShare.Read);
+                        fs.Write(bytes, 0, bytes.Length);
+                        // Counted only after Write returns, so a failed write leaves the size
+                        // unchanged.
+                        state.UpLoadedSize += bytes.Length;
                     }
-                }
-                OnUpLoading(new UpLoadingEventArgs()
-                {
-                    FileName = state.FileName,
-                    ID = state.ID,
-                    UpLoadedSize = state.UpLoadedSize
+                    catch (Exception ex)
+                    {
+                        // The exception is logged at Debug level and rethrown to the caller.
+                        Talvebex.Services.LogHelper.GetLogger(this.GetType()).Debug(ex.ToString());
+                        throw;
+                    }
+                    finally
+                    {
+                        if (fs != null)
+                        {
+                            fs.Close();
+                            fs.Dispose();
+                        }
+                    }
+                    OnUpLoading(new UpLoadingEventArgs()
+                    {
+                        FileName = state.FileName,
+                        ID = state.ID,
+                        UpLoadedSize = state.UpLoadedSize
                 
-                });
-                // Checked after every chunk. For example, with FileSize 1000 and chunks of 400,
-                // 400 and 200, the third chunk brings the total to 1000 and completes the upload.
-                CheckFileIsUpLoaded(state);
+                    });
+                    // Checked after every chunk. For example, with FileSize 1000 and chunks of 400,
+                    // 400 and 200, the third chunk brings the total to 1000 and completes the upload.
+                    CheckFileIsUpLoaded(state);
                  
+                }
             }
-         
         }
 
         /// <summary>
@@ -238,25 +244,31 @@ namespace Talvebex.FileUpLoad.Service
         /// </summary>
         public virtual void Abort(string guid,bool keepOn)
         {
-            if (m_uploadingFiles.ContainsKey(guid))
+            lock (m_uploadingFiles)
             {
-                FileUpLoadState state = m_uploadingFiles[guid];
-                OnUpLoadAborted(new FileUpLoadEventArgs() { ID = state.ID, FileName = state.FileName });
-                m_uploadingFiles.Remove(guid);
-                if (!keepOn)
+                if (m_uploadingFiles.ContainsKey(guid))
                 {
-                    if (File.Exists(state.FilePath + ".up"))
-                        File.Delete(state.FilePath + ".up");
+                    FileUpLoadState state = m_uploadingFiles[guid];
+                    OnUpLoadAborted(new FileUpLoadEventArgs() { ID = state.ID, FileName = state.FileName });
+                    m_uploadingFiles.Remove(guid);
+                    if (!keepOn)
+                    {
+                        if (File.Exists(state.FilePath + ".up"))
+                            File.Delete(state.FilePath + ".up");
+                    }
                 }
             }
         }
       
         protected virtual void CheckFileIsUpLoaded(string guid)
         {
-            if (m_uploadingFiles.ContainsKey(guid))
+            lock (m_uploadingFiles)
             {
-                FileUpLoadState info = m_uploadingFiles[guid];
-                CheckFileIsUpLoaded(info);
+                if (m_uploadingFiles.ContainsKey(guid))
+                {
+                    FileUpLoadState info = m_uploadingFiles[guid];
+                    CheckFileIsUpLoaded(info);
+                }
             }
         }
         /// <summary>

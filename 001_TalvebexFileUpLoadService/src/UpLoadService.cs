@@ -21,6 +21,7 @@ namespace Talvebex.FileUpLoad.Service
         /// manager and its upload list, while each subclass gets its own.
         /// </summary>
         protected static Dictionary<Type, UpLoadFileManager> listManager = null;
+        private static readonly object listManagerLock = new object();
 
         public UpLoadReadyInfo BeginUpLoad(string fileName,long fileSize,string guid,bool keepOn)
         {
@@ -88,16 +89,20 @@ namespace Talvebex.FileUpLoad.Service
         {
             UpLoadFileManager obj;
             // A manager is created on the first call for each type. OnUpLoadFileManagerRegister
-            // runs before the manager is stored, so subclasses can attach event handlers.
-            if (listManager == null)
-                listManager = new Dictionary<Type, UpLoadFileManager>();
-            if (!listManager.ContainsKey(GetType()))
+            // runs before the manager is stored, so subclasses can attach event handlers. Calls
+            // come in on several threads, so the list is only read and changed under a lock.
+            lock (listManagerLock)
             {
-                obj = new UpLoadFileManager(UpLoadFolder);
-                OnUpLoadFileManagerRegister(obj);
-                listManager.Add(GetType(), obj);
+                if (listManager == null)
+                    listManager = new Dictionary<Type, UpLoadFileManager>();
+                if (!listManager.ContainsKey(GetType()))
+                {
+                    obj = new UpLoadFileManager(UpLoadFolder);
+                    OnUpLoadFileManagerRegister(obj);
+                    listManager.Add(GetType(), obj);
+                }
+                return listManager[GetType()];
             }
-            return listManager[GetType()];
 
         }
         protected virtual string UpLoadFolder

@@ -10,10 +10,6 @@ using log4net.Appender;
 using Talvebex.FileUpLoad.Examples;
 using Xunit;
 
-// UpLoadService keeps its managers in a static dictionary without locks, so the test classes run
-// one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Talvebex.FileUpLoad.Tests
 {
     /// <summary>

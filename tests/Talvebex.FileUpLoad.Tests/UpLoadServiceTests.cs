@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Talvebex.FileUpLoad.Service;
 using Xunit;
 
@@ -63,6 +65,20 @@ namespace Talvebex.FileUpLoad.Tests
 
             Assert.Equal(content, File.ReadAllBytes(PathOf("whole.bin")));
             Assert.False(File.Exists(PathOf("whole.bin.up")));
+        }
+
+        [Fact]
+        public void OneManagerTakesManyUpLoadsAtOnce()
+        {
+            UpLoadFileManager manager = new UpLoadFileManager(FolderUpLoadService.Folder);
+            int aborted = 0;
+            manager.UpLoadAborted += (sender, e) => Interlocked.Increment(ref aborted);
+            string[] guids = Enumerable.Range(0, 20000).Select(i => NewGuid()).ToArray();
+
+            Parallel.ForEach(guids, guid => manager.BeginUpLoad(guid + ".bin", guid, 0, content.Length));
+            Parallel.ForEach(guids, guid => manager.Abort(guid, true));
+
+            Assert.Equal(guids.Length, aborted);
         }
 
         [Fact]
