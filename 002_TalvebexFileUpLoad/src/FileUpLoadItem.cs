@@ -48,7 +48,11 @@ namespace Talvebex.FileUpLoad
                 byte[] buffer = new byte[size];
                 try
                 {
-                    fs.Read(buffer, 0, size);
+                    // One Read may give fewer bytes than asked for, so reading goes on until the
+                    // chunk is full or the stream ends.
+                    int read = 0, count;
+                    while (read < size && (count = fs.Read(buffer, read, size - read)) > 0)
+                        read += count;
                 }
                 catch
                 {

@@ -138,5 +138,20 @@ namespace Talvebex.FileUpLoad.Tests
             Assert.Null(item.Read(3000, 10000));
             item.Dispose();
         }
+
+        [Fact]
+        public void ReadFillsTheChunkFromAStreamThatGivesLessAtATime()
+        {
+            string pipe = source.FullName + ".pipe";
+            System.Diagnostics.Process.Start("mkfifo", pipe).WaitForExit();
+            // The file's first 20 bytes go into the pipe in two writes, 300 ms apart.
+            System.Diagnostics.Process writer = System.Diagnostics.Process.Start("sh", "-c \"{ head -c 10; sleep 0.3; head -c 10; } < '" + source.FullName + "' > '" + pipe + "'\"");
+            FileUpLoadItem item = new FileUpLoadItem() { FileInfo = new FileInfo(pipe), FileSize = 20 };
+
+            Assert.Equal(content.Take(20).ToArray(), item.Read(20, -1));
+            item.Dispose();
+            writer.WaitForExit();
+            File.Delete(pipe);
+        }
     }
 }

@@ -86,14 +86,13 @@ namespace Talvebex.FileUpLoad.UI
                 objUpload.UpLoadBegin += (sender, e) =>
                 {
                     btAbort.Enabled = true;
-                    // The bar range is an int, so sizes over Int32.MaxValue bytes do not fit it.
-                    progressBar1.Maximum = (int)e.FileSize;
+                    // The bar's range is a double, so sizes over Int32.MaxValue bytes fit it too.
+                    progressBar1.Maximum = e.FileSize;
                 };
                 objUpload.UpLoading += (sender, e) =>
                 {
-                    progressBar1.Value = (int)e.UpLoadedSize;
-                    // Both values are ints, so the divisions here are integer divisions before
-                    // formatting.
+                    progressBar1.Value = e.UpLoadedSize;
+                    // Both values are doubles, so the divisions here keep their fractions.
                     lblTipMsg.Text = (progressBar1.Value / 1024).ToString("f2") + "KB/" + (progressBar1.Maximum / 1024).ToString("f2") + "KB" +
                         "  已上传:" + (progressBar1.Value / progressBar1.Maximum * 100).ToString("f1") + "%";
                 };
