@@ -16,12 +16,8 @@ namespace Talvebex.UI.Controls
         public BarButtonItemUI(BarButtonItem item)
             : this()
         {
-            // The handler keeps this visual referenced from the item for as long as the item
-            // lives; Dispose does not unsubscribe it.
-            item.MetadataChanged += () =>
-            {
-                RefreshUI();
-            };
+            // Dispose takes this handler off the item again.
+            item.MetadataChanged += RefreshUI;
             this.OwnerBarItem = item;
             RefreshUI();
             LayoutRoot.MouseEnter += (sender, e) =>
@@ -34,6 +30,7 @@ namespace Talvebex.UI.Controls
             // Press and release must both happen on this item, so a drag that starts elsewhere and
             // ends here does not click it.
             LayoutRoot.MouseLeftButtonDown += (sender, e) => { isMouseDown = true; };
+            LayoutRoot.MouseLeave += (sender, e) => { isMouseDown = false; };
             LayoutRoot.MouseLeftButtonUp += (sender, e) =>
             {
                 if (isMouseDown)
@@ -50,14 +47,14 @@ namespace Talvebex.UI.Controls
 
         protected virtual void RefreshUI()
         {
-            // RefreshUI never goes back to Normal, so an item that becomes Enabled again keeps the
-            // Disabled look until its state changes.
             if (OwnerBarItem.Visible)
             {
                 this.Visibility = Visibility.Visible;
                 txtName.Text = OwnerBarItem.Caption;
                 if (!OwnerBarItem.Enabled)
                    VisualStateManager.GoToState(this, "Disabled", true);
+                else
+                   VisualStateManager.GoToState(this, "Normal", true);
             }
             else
                 this.Visibility = Visibility.Collapsed;
@@ -73,10 +70,13 @@ namespace Talvebex.UI.Controls
 
         public void Dispose()
         {
-            // Only the reference is cleared; after this the mouse handlers and RefreshUI would
-            // read a null OwnerBarItem.
+            // The item no longer refreshes this visual; the mouse handlers would still read a null
+            // OwnerBarItem.
             if (OwnerBarItem != null)
+            {
+                OwnerBarItem.MetadataChanged -= RefreshUI;
                 OwnerBarItem = null;
+            }
         }
 
         public UIElement ToElement()

@@ -40,12 +40,14 @@ namespace Talvebex.UI.Controls
 						});
 
                 EnsureMenuUI();
+                // Every owner's handler runs on the one menu, so each places it at the last
+                // right-click of any owner, MenuPosition.
                 this.OwnerMenuUI.SizeChanged+=(sender,e)=>
                     {
                         if (lastSize != e.NewSize)
                         {
                             lastSize = e.NewSize;
-                            ResetPosition(lastPoint, lastSize);
+                            ResetPosition(MenuPosition, lastSize);
                         }
                     };
 				

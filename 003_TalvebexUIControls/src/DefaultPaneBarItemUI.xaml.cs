@@ -24,12 +24,20 @@ namespace Talvebex.UI.Controls
             if (data != null)
             {
                 this.CurrentItem = data;
-                // The look-and-feel is a process-wide singleton, so this handler keeps every pane
-                // reachable from it for the life of the application.
-                DefaultLookAndFeel.Instance().StyleChanged += (sender, e) =>
+                // The look-and-feel is a process-wide singleton, so this handler is attached only
+                // while the pane is in the visual tree; otherwise it would keep every removed pane
+                // reachable for the life of the application.
+                System.EventHandler styleChanged = (sender, e) =>
                 {
                     SetStyle();
                 };
+                this.Loaded += (sender, e) =>
+                {
+                    DefaultLookAndFeel.Instance().StyleChanged -= styleChanged;
+                    DefaultLookAndFeel.Instance().StyleChanged += styleChanged;
+                    SetStyle();
+                };
+                this.Unloaded += (sender, e) => DefaultLookAndFeel.Instance().StyleChanged -= styleChanged;
                 // Captured by the four header handlers below; a click only counts when press and
                 // release both happen over the header.
                 bool isMouseDown = false;

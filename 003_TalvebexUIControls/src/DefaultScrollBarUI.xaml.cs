@@ -88,6 +88,8 @@ namespace Talvebex.UI.Controls
                 }
             };
 
+            // The track is measured only at layout, so the thumb is sized again whenever it is.
+            barContainer.SizeChanged += (sender, e) => UpdateBarPosition();
         }
 
         #region IScrollBarUI 成员
@@ -175,7 +177,7 @@ namespace Talvebex.UI.Controls
             if (Maximum > ViewportValue)
             {
                 // Before layout the track height is 0, so nothing is drawn or raised until it is
-                // measured; the next property change tries again.
+                // measured; the track's SizeChanged tries again.
                 if (barContainer.ActualHeight > 0)
                 {
                     double barHeight = barContainer.ActualHeight * (ViewportValue / Maximum);
@@ -191,9 +193,12 @@ namespace Talvebex.UI.Controls
             else
             {
                 // When all content fits in the viewport the thumb is hidden and the arrows stop
-                // reacting, because they check Enanbled.
+                // reacting, because they check Enanbled. Scroll goes back to the top, so no
+                // content stays scrolled out of sight.
                 bar.Visibility = Visibility.Collapsed;
                 Enanbled = false;
+                m_ScrollPercent = 0;
+                OnScroll(new ScrollEventArgs(ScrollOrientation.VerticalScroll, 0));
             }
         }
 
@@ -210,11 +215,9 @@ namespace Talvebex.UI.Controls
                 newTop = barContainer.ActualHeight - bar.ActualHeight;
             if (newTop < 0)
                 newTop = 0;
-            // Rounding to two places gives 101 steps, so moves below about 1% of the free track do
-            // not change ScrollPercent; while the mouse is held the drag start point still moves
-            // on, so slow drags can lose those moves. If the thumb fills the track the divisor is
-            // 0 and the result is NaN.
-            double newScrollPercent = Math.Round(newTop / (barContainer.ActualHeight - bar.ActualHeight), 2);
+            // Not rounded, so a move of a pixel or two moves the thumb too. If the thumb fills the
+            // track the divisor is 0 and the result is NaN.
+            double newScrollPercent = newTop / (barContainer.ActualHeight - bar.ActualHeight);
             if (ScrollPercent != newScrollPercent)
                 ScrollPercent = newScrollPercent;
         }

@@ -157,10 +157,9 @@ namespace Talvebex.UI.Controls
                         if (m_scrollBar != null)
                         {
                             FrameworkElement element = m_scrollBar.ToElement();
-                            // Each resize adds the new height to the current top margin instead of
-                            // setting it, so repeated size changes keep pushing the scroll bar
-                            // further down.
-                            element.Margin = new Thickness(element.Margin.Left, element.Margin.Top + e.NewSize.Height, element.Margin.Right, element.Margin.Bottom);
+                            // The scroll bar moves down by the change in the strip's height, so it
+                            // stays just below the buttons however often the strip is resized.
+                            element.Margin = new Thickness(element.Margin.Left, element.Margin.Top + e.NewSize.Height - e.PreviousSize.Height, element.Margin.Right, element.Margin.Bottom);
                         }
                         
                     });

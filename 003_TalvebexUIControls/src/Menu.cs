@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -19,6 +22,10 @@ namespace Talvebex.UI.Controls
         protected MenuUI m_ownerMenuUI = null;
         protected Popup m_popup = null;
         protected ObservableCollection<IBarItem> m_items = null;
+        /// <summary>
+        /// The visual of each entry of Items, at the same index; null where the item has none.
+        /// </summary>
+        protected List<UIElement> m_itemUIs = new List<UIElement>();
 
         #endregion
 
@@ -35,39 +42,57 @@ namespace Talvebex.UI.Controls
 
                 IBarItemUICreator itemUICreator;
                 IBarItemUI itemUI;
+                IList newItems = e.NewItems;
+                int newIndex = e.NewStartingIndex;
                 switch (e.Action)
                 {
-                    case NotifyCollectionChangedAction.Add:
-                        if (e.NewItems != null && e.NewItems.Count > 0)
+                    // Replace and Reset (from Clear) change Items in place, so every visual is
+                    // taken out and made again in the order of Items. Silverlight reports a move
+                    // as a Remove and an Add.
+                    case NotifyCollectionChangedAction.Replace:
+                    case NotifyCollectionChangedAction.Reset:
+                        foreach (UIElement oldUI in m_itemUIs)
                         {
-                            foreach (IBarItem newItem in e.NewItems)
+                            m_ownerMenuUI.RemoveBarItemUI(oldUI);
+                            if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
+                        }
+                        m_itemUIs.Clear();
+                        newItems = m_items;
+                        newIndex = 0;
+                        goto case NotifyCollectionChangedAction.Add;
+                    case NotifyCollectionChangedAction.Add:
+                        if (newItems != null && newItems.Count > 0)
+                        {
+                            foreach (IBarItem newItem in newItems)
                             {
+                                UIElement element = null;
                                 itemUICreator = BarItemUICreatorHelper.GetBarItemUICreator(newItem.GetType().ToString());
                                 if (itemUICreator != null)
                                 {
                                     itemUI = itemUICreator.CreateBarItemUI(newItem);
                                     if (itemUI != null)
                                     {
-                                        // The insert index is read from the collection after the
-                                        // change, so the visual lands at the item's new position.
-                                        m_ownerMenuUI.InsertBarItemUI(m_items.IndexOf(newItem), itemUI.ToElement());
+                                        element = itemUI.ToElement();
+                                        // Items with no visual take no place in the panel, so the
+                                        // visual goes after those of the items before it.
+                                        m_ownerMenuUI.InsertBarItemUI(m_itemUIs.Take(newIndex).Count(ui => ui != null), element);
                                     }
                                 }
+                                m_itemUIs.Insert(newIndex++, element);
                             }
                         }
                         break;
-                    // Only Add and Remove are handled; Replace, Move and Reset leave the visuals
-                    // out of step with Items.
                     case NotifyCollectionChangedAction.Remove:
                         if (e.OldItems != null && e.OldItems.Count > 0)
                         {
                             int index = 0;
                             foreach (IBarItem oldItem in e.OldItems)
                             {
-                                // Relies on each removed item having had a visual; an item with no
-                                // creator, or whose creator returned null, moves the indexes out
-                                // of line.
-                                m_ownerMenuUI.RemoveAtBarItemUI(e.OldStartingIndex + index);
+                                // The removed item's own visual goes, if it has one.
+                                UIElement oldUI = m_itemUIs[e.OldStartingIndex + index];
+                                m_itemUIs.RemoveAt(e.OldStartingIndex + index);
+                                m_ownerMenuUI.RemoveBarItemUI(oldUI);
+                                if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
                             }
                         }
                         break;

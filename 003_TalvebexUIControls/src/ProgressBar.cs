@@ -44,9 +44,16 @@ namespace Talvebex.UI.Controls
                     ResetBarWidth();
                 });
 
-            // The control subscribes to the shared look-and-feel instance and is never
-            // unsubscribed, so that instance keeps it alive.
-            DefaultLookAndFeel.Instance().StyleChanged += new EventHandler((sender, e) => SetStyle());
+            // The control listens to the shared look-and-feel instance only while it is in the
+            // visual tree, so that instance does not keep a discarded bar alive.
+            EventHandler styleChanged = new EventHandler((sender, e) => SetStyle());
+            Loaded += (sender, e) =>
+                {
+                    DefaultLookAndFeel.Instance().StyleChanged -= styleChanged;
+                    DefaultLookAndFeel.Instance().StyleChanged += styleChanged;
+                    SetStyle();
+                };
+            Unloaded += (sender, e) => DefaultLookAndFeel.Instance().StyleChanged -= styleChanged;
 
             SetStyle();
             
@@ -83,6 +90,8 @@ namespace Talvebex.UI.Controls
                 if (m_Maximum != value && value > Minimum)
                 {
                     m_Maximum = value;
+                    if (m_value > value)
+                        m_value = value;
 
                     ResetBarWidth();
                 }
@@ -100,11 +109,13 @@ namespace Talvebex.UI.Controls
                 if (value < 0)
                     value = 0;
 
-                // Lowering Minimum or Maximum does not pull Value back into range, so Value may
-                // end up outside the two bounds.
+                // A new Minimum or Maximum pulls Value back into range, so the bar width never
+                // goes below 0 or past the track.
                 if (m_Minimum != value && value < Maximum)
                 {
                     m_Minimum = value;
+                    if (m_value < value)
+                        m_value = value;
 
                     ResetBarWidth();
                 }
