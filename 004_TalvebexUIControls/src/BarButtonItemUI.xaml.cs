@@ -17,15 +17,12 @@ namespace Talvebex.UI.Controls
 
         /// <summary>
         /// Subscribes before OwnerBarItem is assigned; the handler reads OwnerBarItem, so it must
-        /// not be raised until the assignment below has run.
+        /// not be raised until the assignment below has run. Dispose takes it off again.
         /// </summary>
         public BarButtonItemUI(BarButtonItem item)
             : this()
         {
-            item.MetadataChanged += () =>
-                {
-                    RefreshUI();
-                }; 
+            item.MetadataChanged += RefreshUI;
             OwnerBarItem = item;
             RefreshUI();
 
@@ -45,6 +42,11 @@ namespace Talvebex.UI.Controls
             LayoutRoot.MouseLeftButtonDown += (sender, e) =>
             {
                 isMouseDown = true;
+            };
+            // A release outside the button never arrives here, so leaving it ends the press.
+            LayoutRoot.MouseLeave += (sender, e) =>
+            {
+                isMouseDown = false;
             };
             LayoutRoot.MouseLeftButtonUp += (sender, e) =>
             {
@@ -66,7 +68,7 @@ namespace Talvebex.UI.Controls
 
         /// <summary>
         /// Collapsed items skip the caption and state update; a disabled item is moved to Disabled,
-        /// but re-enabling does not leave that state here.
+        /// and an enabled one back to Normal.
         /// </summary>
         protected virtual void RefreshUI()
         {
@@ -76,6 +78,8 @@ namespace Talvebex.UI.Controls
                 txtName.Text = OwnerBarItem.Caption;
                 if (!OwnerBarItem.Enabled)
                     VisualStateManager.GoToState(this, "Disabled", true);
+                else
+                    VisualStateManager.GoToState(this, "Normal", true);
             }
             else
                 Visibility = Visibility.Collapsed;
@@ -91,12 +95,15 @@ namespace Talvebex.UI.Controls
         #region IDisposable 成员
 
         /// <summary>
-        /// Clears only the reference; the MetadataChanged handler stays attached to the item.
+        /// Takes the MetadataChanged handler off the item and clears the reference.
         /// </summary>
         public void Dispose()
         {
             if (OwnerBarItem != null)
+            {
+                OwnerBarItem.MetadataChanged -= RefreshUI;
                 OwnerBarItem = null;
+            }
         }
 
         #endregion

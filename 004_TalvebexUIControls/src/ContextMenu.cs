@@ -39,11 +39,11 @@ namespace Talvebex.UI.Controls {
                 } );
                 EnsureMenuUI();
                 // The menu size is only known after layout, so the position is recomputed whenever
-                // that size actually changes.
+                // that size actually changes, at the last right-click of any owner.
                 OwnerMenuUI.SizeChanged += new SizeChangedEventHandler( ( sender, e ) => {
                     if( lastSize != e.NewSize ) {
                         lastSize = e.NewSize;
-                        ResetPosition( lastPoint, lastSize );
+                        ResetPosition( MenuPosition, lastSize );
                     }
                 } );
 

@@ -77,6 +77,8 @@ namespace Talvebex.UI.Controls
                     BarMove(SmallChange);
                 }
             };
+            // The track is measured only at layout, so the thumb is sized again whenever it is.
+            barContainer.SizeChanged += (sender, e) => UpdateBarPosition();
         }
 
         public event EventHandler<ScrollEventArgs> Scroll;
@@ -145,7 +147,7 @@ namespace Talvebex.UI.Controls
             if (this.Maximum > this.ViewportValue)
             {
                 // Before layout the track height is 0, so nothing is placed, no Scroll is raised,
-                // and Enanbled keeps its old value.
+                // and Enanbled keeps its old value until the track's SizeChanged.
                 if (barContainer.ActualHeight > 0)
                 {
                     Double barHeight = barContainer.ActualHeight * (this.ViewportValue / this.Maximum);
@@ -158,8 +160,11 @@ namespace Talvebex.UI.Controls
             }
             else
             {
+                // Everything fits, so the content is scrolled back to the top.
                 bar.Visibility = Visibility.Collapsed;
                 this.Enanbled = false;
+                m_ScrollPercent = 0;
+                this.OnScroll(new ScrollEventArgs(ScrollOrientation.VerticalScroll, 0));
             }
         }
 
@@ -169,17 +174,17 @@ namespace Talvebex.UI.Controls
         }
 
         /// <summary>
-        /// Clamps the thumb inside the track and turns its top into a share of the free track,
-        /// rounded to two places. Example: track 200, thumb 50, top 75 gives 75 / 150 = 0.5.
+        /// Clamps the thumb inside the track and turns its top into a share of the free track.
+        /// Example: track 200, thumb 50, top 75 gives 75 / 150 = 0.5.
         /// </summary>
         protected virtual void BarMove(Double offset)
         {
             Double nowTop = bar.Margin.Top + offset;
             if (bar.ActualHeight + nowTop > barContainer.ActualHeight) nowTop = barContainer.ActualHeight - bar.ActualHeight;
             if (nowTop < 0) nowTop = 0;
-            Double scrollPercent = Math.Round( nowTop / (barContainer.ActualHeight - bar.ActualHeight), 2);
-            // Only a changed share is written, so tiny moves that round to the same value raise no
-            // Scroll.
+            Double scrollPercent = nowTop / (barContainer.ActualHeight - bar.ActualHeight);
+            // Only a changed share is written, so a move that leaves the thumb where it is raises
+            // no Scroll.
             if (this.ScrollPercent != scrollPercent) this.ScrollPercent = scrollPercent;
         }
     }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -18,6 +21,8 @@ namespace Talvebex.UI.Controls
         protected MenuUI m_ownerMenuUI = null;
         protected Popup m_popup = null;
         protected ObservableCollection<IBarItem> m_items = null;
+        // The visual of each entry of Items, at the same index; null where the item has none.
+        protected List<UIElement> m_itemUIs = new List<UIElement>();
         #endregion
 
         #region methods
@@ -29,27 +34,46 @@ namespace Talvebex.UI.Controls
             {
                 // Items may be changed before Show, so the UI is created here first.
                 EnsureMenuUI();
+                IList newItems = _e.NewItems;
+                int newIndex = _e.NewStartingIndex;
                 switch (_e.Action)
                 {
-                    case NotifyCollectionChangedAction.Add:
-                        if (_e.NewItems != null && _e.NewItems.Count > 0)
+                    // Replace and Reset (from Clear) change Items in place, so every element is
+                    // taken out and made again in the order of Items. Silverlight reports a move
+                    // as a Remove and an Add.
+                    case NotifyCollectionChangedAction.Replace:
+                    case NotifyCollectionChangedAction.Reset:
+                        foreach (UIElement oldUI in m_itemUIs)
                         {
-                            foreach (IBarItem item in _e.NewItems)
+                            m_ownerMenuUI.RemoveBarItemUI(oldUI);
+                            if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
+                        }
+                        m_itemUIs.Clear();
+                        newItems = m_items;
+                        newIndex = 0;
+                        goto case NotifyCollectionChangedAction.Add;
+                    case NotifyCollectionChangedAction.Add:
+                        if (newItems != null && newItems.Count > 0)
+                        {
+                            foreach (IBarItem item in newItems)
                             {
                                 // Each item is rendered by the creator registered under its full
                                 // type name; items with no creator, or whose creator returns null,
                                 // get no element.
+                                UIElement element = null;
                                 var barItemUICreator = BarItemUICreatorHelper.GetBarItemUICreator(item.GetType().ToString());
                                 if (barItemUICreator != null)
                                 {
                                     var barItemUI = barItemUICreator.CreateBarItemUI(item);
                                     if (barItemUI != null)
                                     {
-                                        // The element goes to the item's current position in
-                                        // Items.
-                                        m_ownerMenuUI.InsertBarItemUI(this.m_items.IndexOf(item), barItemUI.ToElement());
+                                        // The element goes after those of the items before it in
+                                        // Items; items with no element take no place.
+                                        element = barItemUI.ToElement();
+                                        m_ownerMenuUI.InsertBarItemUI(m_itemUIs.Take(newIndex).Count(ui => ui != null), element);
                                     }
                                 }
+                                m_itemUIs.Insert(newIndex++, element);
                             }
                         }
                         break;
@@ -59,7 +83,11 @@ namespace Talvebex.UI.Controls
                             int i = 0;
                             foreach (IBarItem item in _e.OldItems)
                             {
-                                m_ownerMenuUI.RemoveAtBarItemUI(_e.OldStartingIndex + i);
+                                // The removed item's own element goes, if it has one.
+                                UIElement oldUI = m_itemUIs[_e.OldStartingIndex + i];
+                                m_itemUIs.RemoveAt(_e.OldStartingIndex + i);
+                                m_ownerMenuUI.RemoveBarItemUI(oldUI);
+                                if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
                             }
                         }
                         break;

@@ -52,11 +52,13 @@ namespace Talvebex.UI.Controls
             }
             set
             {
-                // Must stay above Minimum; a lower value is ignored, and Value is not adjusted to
+                // Must stay above Minimum; a lower value is ignored, and Value is pulled down to
                 // fit.
                 if (m_Maximum != value && value > Minimum)
                 {
                     m_Maximum = value;
+                    if (m_value > value)
+                        m_value = value;
                     ResetBarWidth();
                 }
             }
@@ -73,9 +75,12 @@ namespace Talvebex.UI.Controls
                 // Negative minimums are raised to 0 before the range check.
                 if (value < 0)
                     value = 0;
+                // Value is pulled up to fit, so the bar width never goes below 0.
                 if (m_Minimum != value && value < this.Maximum)
                 {
                     m_Minimum = value;
+                    if (m_value < value)
+                        m_value = value;
                     ResetBarWidth();
                 }
             }
