@@ -16,23 +16,23 @@ namespace Talvebex.FileUpLoad
         public FileUpLoad(string serverUrl,FileInfo finfo):this()
         {
             m_serverUrl = serverUrl;
-            long _totalSize=0;
+            long totalSize=0;
             // The size is taken from an opened stream, so the file must be readable when the
             // uploader is built.
             using (Stream s = finfo.OpenRead())
             {
-                _totalSize = s.Length;
+                totalSize = s.Length;
                 s.Close();
             }
 
-            FileUpLoadItem ui = new FileUpLoadItem();
-            ui.FileInfo = finfo;
-            ui.FileSize = _totalSize;
+            FileUpLoadItem item = new FileUpLoadItem();
+            item.FileInfo = finfo;
+            item.FileSize = totalSize;
             // The ID is a new GUID with its dashes removed. The server echoes it back, and replies
             // are matched against it.
-            ui.ID = Guid.NewGuid().ToString().Replace("-",string.Empty);
-            ui.UpLoadedSize =0;
-            CurrentFileUpLoadItem = ui;
+            item.ID = Guid.NewGuid().ToString().Replace("-",string.Empty);
+            item.UpLoadedSize =0;
+            CurrentFileUpLoadItem = item;
         }
         #endregion
 
@@ -135,7 +135,7 @@ namespace Talvebex.FileUpLoad
             System.ServiceModel.BasicHttpBinding bind=new System.ServiceModel.BasicHttpBinding (System.ServiceModel.BasicHttpSecurityMode.None);
             // Message limits are raised to Int32.MaxValue so a 2 MB chunk fits in one message.
             bind.MaxBufferSize = System.Int32.MaxValue;
-            bind.MaxReceivedMessageSize = 2147483647; 
+            bind.MaxReceivedMessageSize = System.Int32.MaxValue;
             m_upLoadService = new Service.UpLoadServiceClient(bind, 
                     new System.ServiceModel.EndpointAddress(m_serverUrl));
                 m_upLoadService.BeginUpLoadCompleted += (sender, e) =>
@@ -205,20 +205,20 @@ namespace Talvebex.FileUpLoad
 
         protected virtual void UpLoadFileContent()
         {
-            byte[] bt = CurrentFileUpLoadItem.Read(this.SingleUpLoadSize,CurrentFileUpLoadItem.UpLoadedSize);
-            if (bt != null && bt.Length > 0)
+            byte[] bytes = CurrentFileUpLoadItem.Read(this.SingleUpLoadSize,CurrentFileUpLoadItem.UpLoadedSize);
+            if (bytes != null && bytes.Length > 0)
             {
                 try
                 {
                     // The call is retried once with the same buffer and id if starting it throws.
                     // A second throw aborts the transfer.
-                    m_upLoadService.UpLoadAsync (bt,this.CurrentFileUpLoadItem.ID);
+                    m_upLoadService.UpLoadAsync (bytes,this.CurrentFileUpLoadItem.ID);
                 }
                 catch (Exception)
                 {
                     try
                     {
-                        m_upLoadService.UpLoadAsync(bt, CurrentFileUpLoadItem.ID);
+                        m_upLoadService.UpLoadAsync(bytes, CurrentFileUpLoadItem.ID);
                     }
                     catch
                     {
