@@ -91,7 +91,7 @@ namespace Talvebex.FileUpLoad.Service {
         
         /// <summary>
         /// InvokeAsync carries arguments as an untyped array, so the indexes and casts here must
-        /// match the order in which BeginUpLoadAsync fills objArray: name, length, guid, keepOn.
+        /// match the order in which BeginUpLoadAsync fills the array: name, length, guid, keepOn.
         /// </summary>
         private System.IAsyncResult OnBeginBeginUpLoad(object[] inValues, System.AsyncCallback callback, object asyncState) {
             string fileName = ((string)(inValues[0]));
@@ -140,14 +140,13 @@ namespace Talvebex.FileUpLoad.Service {
             if ((this.onBeginUpLoadCompletedDelegate == null)) {
                 this.onBeginUpLoadCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnBeginUpLoadCompleted);
             }
-			// Argument order here defines the layout that OnBeginBeginUpLoad unpacks; a change in
-			// either place must be mirrored in the other.
-			object[] objArray = new object[4];
-			objArray[0] = fileName;
-			objArray[1] = fileLength;
-			objArray[2] = guid;
-			objArray[3] = keepOn;
-			base.InvokeAsync(this.onBeginBeginUpLoadDelegate, objArray, this.onEndBeginUpLoadDelegate, this.onBeginUpLoadCompletedDelegate, userState);
+            // Argument order here defines the layout that OnBeginBeginUpLoad unpacks; a change in
+            // either place must be mirrored in the other.
+            base.InvokeAsync(this.onBeginBeginUpLoadDelegate, new object[] {
+                        fileName,
+                        fileLength,
+                        guid,
+                        keepOn}, this.onEndBeginUpLoadDelegate, this.onBeginUpLoadCompletedDelegate, userState);
         }
         
         System.IAsyncResult IUpLoadService.BeginUpLoad(byte[] bytes, string guid, System.AsyncCallback callback, object asyncState) {
@@ -198,10 +197,9 @@ namespace Talvebex.FileUpLoad.Service {
             if ((this.onUpLoadCompletedDelegate == null)) {
                 this.onUpLoadCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnUpLoadCompleted);
             }
-			object[] objArray = new object[2];
-			objArray[0] = bytes;
-			objArray[1] = guid;
-			base.InvokeAsync(this.onBeginUpLoadDelegate, objArray, this.onEndUpLoadDelegate, this.onUpLoadCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginUpLoadDelegate, new object[] {
+                        bytes,
+                        guid}, this.onEndUpLoadDelegate, this.onUpLoadCompletedDelegate, userState);
         }
         
         System.IAsyncResult IUpLoadService.BeginAbort(string guid, bool keepOn, System.AsyncCallback callback, object asyncState) {
@@ -248,10 +246,9 @@ namespace Talvebex.FileUpLoad.Service {
             if ((this.onAbortCompletedDelegate == null)) {
                 this.onAbortCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnAbortCompleted);
             }
-			object[] objArray = new object[2];
-			objArray[0] = guid;
-			objArray[1] = keepOn;
-			base.InvokeAsync(this.onBeginAbortDelegate, objArray, this.onEndAbortDelegate, this.onAbortCompletedDelegate, userState);
+            base.InvokeAsync(this.onBeginAbortDelegate, new object[] {
+                        guid,
+                        keepOn}, this.onEndAbortDelegate, this.onAbortCompletedDelegate, userState);
         }
         
         /// <summary>
