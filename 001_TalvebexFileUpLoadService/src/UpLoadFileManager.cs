@@ -155,9 +155,9 @@ namespace Talvebex.FileUpLoad.Service
         {
             // File.Create truncates an existing file to zero bytes, so calling this on a partial
             // ".up" file discards what was already received.
-            FileStream fsExisting = File.Create(GetFilePath(fileName));
-            fsExisting.Close();
-            fsExisting.Dispose();
+            FileStream fs = File.Create(GetFilePath(fileName));
+            fs.Close();
+            fs.Dispose();
         }
         /// <summary>
         /// 开始上传文件

@@ -87,7 +87,7 @@ namespace Talvebex.FileUpLoad.Service
         /// <returns></returns>
         protected virtual UpLoadFileManager GetManager()
         {
-            UpLoadFileManager obj;
+            UpLoadFileManager manager;
             // A manager is created on the first call for each type. OnUpLoadFileManagerRegister
             // runs before the manager is stored, so subclasses can attach event handlers. Calls
             // come in on several threads, so the list is only read and changed under a lock.
@@ -97,9 +97,9 @@ namespace Talvebex.FileUpLoad.Service
                     listManager = new Dictionary<Type, UpLoadFileManager>();
                 if (!listManager.ContainsKey(GetType()))
                 {
-                    obj = new UpLoadFileManager(UpLoadFolder);
-                    OnUpLoadFileManagerRegister(obj);
-                    listManager.Add(GetType(), obj);
+                    manager = new UpLoadFileManager(UpLoadFolder);
+                    OnUpLoadFileManagerRegister(manager);
+                    listManager.Add(GetType(), manager);
                 }
                 return listManager[GetType()];
             }
