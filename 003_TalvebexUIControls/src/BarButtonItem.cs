@@ -16,7 +16,7 @@ namespace Talvebex.UI.Controls
         /// </summary>
         static BarButtonItem()
         {
-            BarItemUICreatorHelper.RegisterBarItemUICreator(typeof(BarButtonItem).ToString(), (IBarItemUICreator)BarButtonItemUICreator.Instance);
+            BarItemUICreatorHelper.RegisterBarItemUICreator(typeof(BarButtonItem).ToString(), BarButtonItemUICreator.Instance);
         }
 
         public event EventHandler Click;

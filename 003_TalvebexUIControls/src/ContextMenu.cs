@@ -66,20 +66,19 @@ namespace Talvebex.UI.Controls
 		/// </summary>
 		protected virtual void ResetPosition(Point position, Size size)
 		{
-			// Despite the name, this is the root visual size, not a mouse position.
-			Size mousePosition = Application.Current.RootVisual.RenderSize;
+			Size wndSize = Application.Current.RootVisual.RenderSize;
 
 			double x;
-			if (mousePosition.Width < size.Width + position.X)
-				x = mousePosition.Width - size.Width;
+			if (wndSize.Width < size.Width + position.X)
+				x = wndSize.Width - size.Width;
 			else
 				x = position.X;
 
 			double y;
-			if (mousePosition.Height < size.Height + position.Y)
+			if (wndSize.Height < size.Height + position.Y)
 			{
 				if (position.Y - size.Height < 0)
-					y = mousePosition.Height - size.Height;
+					y = wndSize.Height - size.Height;
 				else
 					y = position.Y - size.Height;
 			}

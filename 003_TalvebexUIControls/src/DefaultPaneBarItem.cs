@@ -13,7 +13,7 @@ namespace Talvebex.UI.Controls
         /// </summary>
         static DefaultPaneBarItem()
         {
-            PaneBarItemUICreatorHelper.RegisterPaneBarItemUICreator(typeof(DefaultPaneBarItem).ToString(), (IPaneBarItemUICreator)DefaultPaneBarItemUICreator.Instance);
+            PaneBarItemUICreatorHelper.RegisterPaneBarItemUICreator(typeof(DefaultPaneBarItem).ToString(), DefaultPaneBarItemUICreator.Instance);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Talvebex.UI.Controls
             bar.MouseEnter += (sender, e) => { VisualStateManager.GoToState(this, "BarMouseOver", true); };
             // While a drag is under way the pointer can leave the thumb, so the hover colour is
             // kept until the button is released.
-            bar.MouseLeave += (sender, e) => { if (!isMouseDown) VisualStateManager.GoToState(this, "Normal", true); }; ;
+            bar.MouseLeave += (sender, e) => { if (!isMouseDown) VisualStateManager.GoToState(this, "Normal", true); };
             bar.MouseLeftButtonDown += (sender, e) =>
             {
                 // Positions are taken relative to the root (null), so the delta stays steady while

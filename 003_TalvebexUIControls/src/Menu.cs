@@ -85,12 +85,11 @@ namespace Talvebex.UI.Controls
                     case NotifyCollectionChangedAction.Remove:
                         if (e.OldItems != null && e.OldItems.Count > 0)
                         {
-                            int index = 0;
                             foreach (IBarItem oldItem in e.OldItems)
                             {
                                 // The removed item's own visual goes, if it has one.
-                                UIElement oldUI = m_itemUIs[e.OldStartingIndex + index];
-                                m_itemUIs.RemoveAt(e.OldStartingIndex + index);
+                                UIElement oldUI = m_itemUIs[e.OldStartingIndex];
+                                m_itemUIs.RemoveAt(e.OldStartingIndex);
                                 m_ownerMenuUI.RemoveBarItemUI(oldUI);
                                 if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
                             }

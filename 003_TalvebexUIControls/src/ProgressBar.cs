@@ -151,12 +151,12 @@ namespace Talvebex.UI.Controls
             // Before the first layout the width is 0, so sizing waits for the SizeChanged handler.
             if (LayoutRoot.ActualWidth > 0)
             {
-                double MaxWidth = LayoutRoot.ActualWidth - bar.Margin.Left - bar.Margin.Right;
+                double maxWidth = LayoutRoot.ActualWidth - bar.Margin.Left - bar.Margin.Right;
 
 
                 // Example: Min 0, Max 100, Value 25, root 204 wide with 2+2 margin gives 200 *
                 // 0.25 = 50.
-                bar.Width = ((double)(Value - Minimum)) / ((double)(Maximum - Minimum)) * MaxWidth;
+                bar.Width = (double)(Value - Minimum) / (Maximum - Minimum) * maxWidth;
             }
         }
 
@@ -224,23 +224,23 @@ namespace Talvebex.UI.Controls
             Color defaultColor = DefaultLookAndFeel.Instance().DefaultColor;
             Color whiteColor = Colors.White;
 
-            Color oldcolor;
+            Color color;
 
 
-            oldcolor = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.15f, 235);
-            rectBorder.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(oldcolor);
+            color = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.15f, 235);
+            rectBorder.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(color);
 
 
-            oldcolor = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.75f, 235);
-            rectBg.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(oldcolor);
+            color = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.75f, 235);
+            rectBg.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(color);
 
 
-            oldcolor = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.35f, 235);
-            rectFace1.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(oldcolor);
+            color = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.35f, 235);
+            rectFace1.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(color);
 
 
-            oldcolor = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.45f, 235);
-            rectFace2.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(oldcolor);
+            color = DefaultLookAndFeel.Instance().GetBetweenColor(defaultColor, whiteColor, 0.45f, 235);
+            rectFace2.Fill = DefaultLookAndFeel.Instance().GetSolidColorBrush(color);
         }
 
 

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 namespace Talvebex.UI
 {
     /// <summary>
-    /// Provides data for the ConetentControl.ContentChanged event.
+    /// Provides data for the MyContentControl.ContentChanged event.
     /// </summary>
     public class ContentControlContentChangedEventArgs : EventArgs
     {
