@@ -30,13 +30,13 @@ namespace Talvebex.UI.Controls
         {
             m_container = container;
             m_items = new ObservableCollection<IBarItem>();
-            m_items.CollectionChanged += (_sender, _e) =>
+            m_items.CollectionChanged += (sender, e) =>
             {
                 // Items may be changed before Show, so the UI is created here first.
                 EnsureMenuUI();
-                IList newItems = _e.NewItems;
-                int newIndex = _e.NewStartingIndex;
-                switch (_e.Action)
+                IList newItems = e.NewItems;
+                int newIndex = e.NewStartingIndex;
+                switch (e.Action)
                 {
                     // Replace and Reset (from Clear) change Items in place, so every element is
                     // taken out and made again in the order of Items. Silverlight reports a move
@@ -78,14 +78,13 @@ namespace Talvebex.UI.Controls
                         }
                         break;
                     case NotifyCollectionChangedAction.Remove:
-                        if (_e.OldItems != null && _e.OldItems.Count > 0)
+                        if (e.OldItems != null && e.OldItems.Count > 0)
                         {
-                            int i = 0;
-                            foreach (IBarItem item in _e.OldItems)
+                            foreach (IBarItem item in e.OldItems)
                             {
                                 // The removed item's own element goes, if it has one.
-                                UIElement oldUI = m_itemUIs[_e.OldStartingIndex + i];
-                                m_itemUIs.RemoveAt(_e.OldStartingIndex + i);
+                                UIElement oldUI = m_itemUIs[e.OldStartingIndex];
+                                m_itemUIs.RemoveAt(e.OldStartingIndex);
                                 m_ownerMenuUI.RemoveBarItemUI(oldUI);
                                 if (oldUI is IDisposable) (oldUI as IDisposable).Dispose();
                             }
@@ -140,7 +139,7 @@ namespace Talvebex.UI.Controls
                 m_popup = new Popup();
                 m_popup.Child = m_ownerMenuUI;
                 // Any left click released inside the menu closes it.
-                m_ownerMenuUI.MouseLeftButtonUp += (_sender, _e) => { this.Hide(); };
+                m_ownerMenuUI.MouseLeftButtonUp += (sender, e) => { this.Hide(); };
                 // The popup is added to the container once, on first creation.
                 Container.Children.Add(m_popup);
             }
